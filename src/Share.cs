@@ -1,0 +1,7 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Share : MonoBehaviour
+{
+}
