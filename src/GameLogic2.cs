@@ -52,6 +52,8 @@ public class GameLogic2 : MonoBehaviour
     }
     public void NewGameStart_DealData()
     {
+        InitRaceRelationship();
+        RefreshMainUI();
     }
 
     /// <summary>
@@ -321,6 +323,11 @@ public class GameLogic2 : MonoBehaviour
                 GameLogic.SystemMsg(string.Format(LanguageBase.GetString(373), GameData.Player.AwardLeftTime));
             }
         }
+        // Type 3 cuts a company agent's time; the caller has set viewAD_Company.
+        if (viewType == 3)
+        {
+            adOk = true;
+        }
         if (adOk)
         {
             UnityEngine.GameObject.Find("BUAd").GetComponent<Example>().ShowRewardAd();
@@ -328,8 +335,8 @@ public class GameLogic2 : MonoBehaviour
     }
     public static void ViewAdSuccess()
     {
-        // One success callback serves several ad uses. The first unused bonus in this fixed order
-        // gets the credit: production cut, then research cut, then the reward box.
+        // One success callback serves several ad uses. The first ad under way (0; -1 none, 1
+        // granted) in this fixed order gets the credit: production, research, reward box, company.
         if (GameData.Player.IsViewAD_ReduceProduceTime == 0)
         {
             GameData.Player.IsViewAD_ReduceProduceTime = 1;
@@ -348,6 +355,13 @@ public class GameLogic2 : MonoBehaviour
         {
             viewAD_Award = 1;
             GameLogic2.RefreshADAwardUI();//刷新每日宝箱界面
+        }
+        else
+        if (viewAD_Company > -1)
+        {
+            GameData.World.CompanyReduceTime[viewAD_Company] = 1;
+            viewAD_Company = -1;
+            Game.GetComponent<UI_Company>().UpdateUI();
         }
     }
     /// <summary>
@@ -439,7 +453,7 @@ public class GameLogic2 : MonoBehaviour
         // Product 0 is ad removal; every other product grants its configured gem amount.
         if (payId == 0)
         {
-            GameLogic.RemoveAD();
+            GameLogic2.RemoveAD();
         }
         else
         {
@@ -508,6 +522,7 @@ public class GameLogic2 : MonoBehaviour
     private void Working()
     {
         AutoAddEnergy();
+        CheckAward();
 
         RefreshInformation();
         RefreshMainUI();
@@ -582,8 +597,8 @@ public class GameLogic2 : MonoBehaviour
             }
             else if (GameData.Player.RaceRelationship[race] < temprelation[race])
             {
-                // The name is the new value minus one, for example a drop to 2 looks up child1.
-                string name = (GameData.Player.RaceRelationship[race] - 1).ToString();
+                // The old value's marker goes (the new value plus one): a drop to 2 removes child3.
+                string name = (GameData.Player.RaceRelationship[race] + 1).ToString();
                 Transform tmp = f.Find("relation/grid/child" + name);
                 tmp.GetComponent<Animator>().SetTrigger("reduce");
                 // The marker is destroyed with a delay so the reduce animation can play first.
@@ -692,7 +707,7 @@ public class GameLogic2 : MonoBehaviour
         // on this stamp at the next entry.
         GameData.SetLeaveGameTime();
         GameData.Save();
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
         Invoke("ChangeScene_Menu", GameDefine.loadingTime);
         ShowLoading();
     }
@@ -786,6 +801,8 @@ public class GameLogic2 : MonoBehaviour
         }
     }
     public static int viewAD_Award = -1;
+    //公司广告: the company whose agent time the ad cuts, -1 none
+    public static int viewAD_Company = -1;
 
     public static bool IsVungleReady = true;
 }

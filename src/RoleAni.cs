@@ -301,7 +301,7 @@ public class RoleAni : MonoBehaviour
 
         // When the game clock stops, animation and tweens freeze in place and the action timer
         // does not advance.
-        if (GameLogic.TimeGo==false)
+        if (GameLogic2.TimeGo==false)
         {
             Role.GetComponent<Animator>().speed = 0f;
             Role.DOPause();

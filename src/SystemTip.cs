@@ -20,7 +20,7 @@ public class SystemTip : MonoBehaviour
     {
         IsShowNews = shownews;
 
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
         UI_back.gameObject.SetActive(true);
         Transform systip = Instantiate(UI_systemTip, new Vector3(0f, 0f, 0f), UI_systemTip.rotation);
         systip.SetParent(Tip, false);
@@ -46,7 +46,7 @@ public class SystemTip : MonoBehaviour
         if (Tip.childCount == 1)
         {
             UI_back.gameObject.SetActive(false);
-            GameLogic.WorldTimeContinue();
+            GameLogic2.WorldTimeContinue();
         }
 
         if (self.GetComponent<OptionData>().ID2 == 1)
@@ -59,7 +59,7 @@ public class SystemTip : MonoBehaviour
 
     public void SystemTip_Npc(string tip, int npcId)
     {
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
         UI_back.gameObject.SetActive(true);
         Transform systip = Instantiate(UI_systemTip_npc, new Vector3(0f, 0f, 0f), UI_systemTip_npc.rotation);
         systip.SetParent(Tip, false);
@@ -72,7 +72,7 @@ public class SystemTip : MonoBehaviour
 
     public void SystemTip_BlackTech(string tip, int comId)
     {
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
         UI_back.gameObject.SetActive(true);
         Transform systip = Instantiate(UI_systemTip_blacktech, new Vector3(0f, 0f, 0f), UI_systemTip_blacktech.rotation);
         systip.SetParent(Tip, false);
@@ -88,7 +88,7 @@ public class SystemTip : MonoBehaviour
     /// </summary>
     public void SystemTip_ExchangeGem(string tip)
     {
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
         UI_back.gameObject.SetActive(true);
         Transform systip = Instantiate(UI_systemTip_exchangegem, new Vector3(0f, 0f, 0f), UI_systemTip_exchangegem.rotation);
         systip.SetParent(Tip, false);
@@ -101,7 +101,7 @@ public class SystemTip : MonoBehaviour
         if (Tip.childCount == 1)
         {
             UI_back.gameObject.SetActive(false);
-            GameLogic.WorldTimeContinue();
+            GameLogic2.WorldTimeContinue();
         }
 
         int npcId = self.GetComponent<OptionData>().ID;
@@ -119,7 +119,7 @@ public class SystemTip : MonoBehaviour
         if (Tip.childCount == 1)
         {
             UI_back.gameObject.SetActive(false);
-            GameLogic.WorldTimeContinue();
+            GameLogic2.WorldTimeContinue();
         }
 
         int companyIndex = self.GetComponent<OptionData>().ID;

@@ -70,7 +70,7 @@ public class UI_Award : MonoBehaviour {
     /// </summary>
     public void RefreshUI() {
         //已经移除广告
-        if (GameLogic.IsADRemoved())
+        if (GameLogic2.IsADRemoved())
         {
             thisUI.Find("window/btn_view").gameObject.SetActive(false);
             thisUI.Find("window/btn_get").gameObject.SetActive(false);        
@@ -88,7 +88,7 @@ public class UI_Award : MonoBehaviour {
         else
         {      
             //没有广告/宝箱DATA未刷新_可领取     
-            if (GameLogic.viewAD_Award == 1)
+            if (GameLogic2.viewAD_Award == 1)
             {
                 //显示按钮：直接宝箱                          
                 thisUI.Find("window/btn_view").gameObject.SetActive(false);

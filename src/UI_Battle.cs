@@ -34,13 +34,13 @@ public class UI_Battle : MonoBehaviour {
     public void LoadData()
     {
         // The world clock stays paused from opening until CloseWindow calls WorldTimeContinue.
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
         ShowBattle();
     }
     //关闭面板时
     public void DealWithData()
     {
-        GameLogic.WorldTimeContinue();
+        GameLogic2.WorldTimeContinue();
     }
     //开始战斗
     void ShowBattle() { 

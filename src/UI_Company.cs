@@ -712,9 +712,8 @@ public class UI_Company : MonoBehaviour {
 
 
 
-            // Random.Range with int arguments excludes the upper bound, and Length - 1 is passed,
-            // so the last entry of CompanyPostInfoId is never picked.
-            GameData.Npc.CompanyPostId[curInterviewNpcId] = GameDefine.CompanyPostInfoId[UnityEngine.Random.Range(0, GameDefine.CompanyPostInfoId.Length - 1)];
+            // Random.Range with int arguments excludes the upper bound, so every post can be picked.
+            GameData.Npc.CompanyPostId[curInterviewNpcId] = GameDefine.CompanyPostInfoId[UnityEngine.Random.Range(0, GameDefine.CompanyPostInfoId.Length)];
             GameData.Npc.CompanySalary[curInterviewNpcId] = GameData.GetNpcCompanyPay(curInterviewNpcId, 0);
 
 
@@ -774,7 +773,7 @@ public class UI_Company : MonoBehaviour {
         Invoke("StopInterviewAni", duration);
 
         //打开遮罩
-        Game.GetComponent<GameLogic>().ShowUICover(duration);
+        Game.GetComponent<GameLogic2>().ShowUICover(duration);
     }
 
     private void StopInterviewAni()
@@ -857,8 +856,8 @@ public class UI_Company : MonoBehaviour {
     //看广告
     public void ReduceTimeByAd()
     {
-        GameLogic.viewAD_Company = curCompany;
-        Game.GetComponent<GameLogic>().ViewAd(3);
+        GameLogic2.viewAD_Company = curCompany;
+        Game.GetComponent<GameLogic2>().ViewAd(3);
     }
 
 
@@ -929,7 +928,7 @@ public class UI_Company : MonoBehaviour {
         CloseReduce();
 
         //关闭界面
-        Game.GetComponent<GameLogic>().ShowUICover(1.1f);
+        Game.GetComponent<GameLogic2>().ShowUICover(1.1f);
 
     }
 

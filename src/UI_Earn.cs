@@ -138,7 +138,7 @@ public class UI_Earn : MonoBehaviour
         float time = 6f;
         // StopEarnAni is called by name, so renaming that method breaks the payout.
         Invoke("StopEarnAni", time);
-        Game.GetComponent<GameLogic>().ShowUICover(time);
+        Game.GetComponent<GameLogic2>().ShowUICover(time);
 
         // The big earn is rolled now but only applied when the scene ends.
         if (UnityEngine.Random.Range(0f, GameDefine.EarnBigProb[0]) > GameDefine.EarnBigProb[1])

@@ -39,12 +39,12 @@ public class UI_Event : MonoBehaviour
 
     public void LoadData()
     {
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
     }
 
     public void DealWithData()
     {
-        GameLogic.WorldTimeContinue();
+        GameLogic2.WorldTimeContinue();
     }
 
     private void ShowNextEvent()
@@ -71,9 +71,8 @@ public class UI_Event : MonoBehaviour
     {
         int[][][] Option = { GameConfig.Event.Option1Effect, GameConfig.Event.Option2Effect };
         int[][] OptionReward = { GameConfig.Event.Option1Reward, GameConfig.Event.Option2Reward };
-        // Kept before the changes below and passed on as the old values; whether they stay the old
-        // values depends on SetRaceRelationship.
-        int[] raceRelationship = GameData.Player.RaceRelationship;
+        // A copy kept before the changes below and passed on as the old values.
+        int[] raceRelationship = (int[])GameData.Player.RaceRelationship.Clone();
 
         for (int i = 0; i < GameData.Player.RaceRelationship.Length; i++)
         {

@@ -14,13 +14,13 @@ public class UI_Focus : MonoBehaviour
     public void OpenWindow()
     {
         LoadData();
-        GameLogic.WorldTimePause();
+        GameLogic2.WorldTimePause();
         thisUI.gameObject.SetActive(true);
     }
 
     public void CloseWindow()
     {
-        GameLogic.WorldTimeContinue();
+        GameLogic2.WorldTimeContinue();
         thisUI.gameObject.SetActive(false);
         DealWithData();
     }

@@ -59,7 +59,7 @@ public class UI_Mystery:MonoBehaviour
 		GameData.SetGem(0-GameDefine.ChouCostGem);
 
 		// World time stays paused until ProduceFinish resumes it.
-		GameLogic.WorldTimePause();
+		GameLogic2.WorldTimePause();
 		machine.GetComponent<Animator>().SetTrigger("produce");
 		thisUI.Find("window/btn_produce").gameObject.SetActive(false);
 		thisUI.Find("window/produce_tip").gameObject.SetActive(true);
@@ -67,7 +67,7 @@ public class UI_Mystery:MonoBehaviour
 		// Must match the cover and Invoke delay; ProduceFinish is called by name, so renaming it
 		// breaks the draw.
 		float time = 6f;
-		Game.GetComponent<GameLogic>().ShowUICover(time);
+		Game.GetComponent<GameLogic2>().ShowUICover(time);
 		Invoke("ProduceFinish",time);
 	}
 	public void ProduceFinish()
@@ -85,13 +85,13 @@ public class UI_Mystery:MonoBehaviour
 		int id = GameData.Npcs[GameData.Npcs.Count-1];
 		SetNpcTalentAndAbility(id);
 
-		GameLogic.WorldTimeContinue();
+		GameLogic2.WorldTimeContinue();
 		
 		Game.GetComponent<UI_NpcDetail>().OpenWindow2(id);
 		Game.GetComponent<UI_Npc>().CloseWindow();
 		if(GameData.Npcs.Count>GameDefine.UnlockWorldNeedBotNum)
 		{
-			GameLogic.GameUI.Find("function2/btn_backtoworld/lock").gameObject.SetActive(false);
+			GameLogic2.GameUI.Find("function2/btn_backtoworld/lock").gameObject.SetActive(false);
 		}
 
 		GameLogic.CheckCanChou();

@@ -80,8 +80,8 @@ public class UI_Npc:MonoBehaviour
 
 	public void ProduceNpc()
 	{
-	    // Allows production while count equals the maximum, so one robot beyond it can be made.
-	    if(GameData.Npcs.Count>GameDefine.MaxProduceRobotCount)
+	    // Refuses production once the count reaches the maximum.
+	    if(GameData.Npcs.Count>=GameDefine.MaxProduceRobotCount)
 		{
 		    GameLogic.SystemMsg(LanguageBase.GetString(565));
 			return;
