@@ -578,12 +578,13 @@ public class GameData
         int level = 0;
         for (int k = 0; k < GameConfig.Human.HumanReplyLine.Length; k++)
         {
+            // guess: level L runs from line L-1 to line L, as UI_Outside's progress bar reads it
             if (World.HumanReplyExp[zone] >= GameConfig.Human.HumanReplyLine[k])
             {
-                level = k;
+                level = k + 1;
             }
         }
-        World.HumanReplyLevel[zone] = level;
+        World.HumanReplyLevel[zone] = Math.Min(level, GameConfig.Human.HumanReplyLine.Length - 1);
     }
 
     /// <summary>
@@ -592,14 +593,12 @@ public class GameData
     /// </summary>
     public static void SetHumanDealTime(int zone)
     {
-        if (World.HumanDealTime[zone] != "" && GameLogic.GetRealTimeLong(World.HumanDealTime[zone]) < GameDefine.HumanDealAddCostTime)
-        {
-            World.HumanDealCostFactor[zone] += GameDefine.HumanDealAddCostFactor;
-        }
-        else
+        if (World.HumanDealTime[zone] == "" || GameLogic.GetRealTimeLong(World.HumanDealTime[zone]) >= GameDefine.HumanDealAddCostTime)
         {
             World.HumanDealCostFactor[zone] = 1;
         }
+        // guess: every deal raises the factor, as UI_Outside tells "a recent deal raised prices"
+        World.HumanDealCostFactor[zone] += GameDefine.HumanDealAddCostFactor;
         World.HumanDealTime[zone] = DateTime.Now.ToString(TimeFormat);
     }
 

@@ -131,6 +131,8 @@ public static class Scenes
         ui.Find("UI_Company/window/robot/haverobot").gameObject.AddComponent<OptionData>();
         Template(ui, "UI_Outside/window/botlist/list/scroll/grid");
         ui.Find("UI_Outside/window/info").gameObject.AddComponent<OptionData>();
+        Node(ui, "UI_Outside/window/botlist", false);
+        Node(ui, "UI_Outside/window/humanUI", false);
         Template(ui, "UI_Earn/window/list/scroll/grid");
         Template(ui, "UI_LabDevice/window/list/scroll/grid");
         Template(ui, "UI_Goal/window/content/list/scroll/grid");
