@@ -358,5 +358,14 @@ public class LanguageBase
         { 605, new[] { "{0} went to work in {1}.", "{0}去{1}工作了。", "{0} se fue a trabajar en {1}." } },
         { 606, new[] { "{0} works for a company and cannot leave.", "{0}在公司任职，不能离开。", "{0} trabaja para una empresa y no puede irse." } },
         { 607, new[] { "No free work place left in {0}.", "{0}没有空闲的工作位置了。", "No quedan puestos libres en {0}." } },
+        // the menu's title (a Language text of the menu scene)
+        { 611, new[] { "Robot Company", "机器人公司", "Compañía de Robots" } },
+        // messages the first commit wrote in Chinese only (GameLogic2, UI_ChooseRace, UI_Focus)
+        { 612, new[] { "You already fought this race this round.", "已经战斗过", "Ya luchaste contra esta raza en esta ronda." } },
+        { 613, new[] { "Battle result", "战斗结果", "Resultado de la batalla" } },
+        { 614, new[] { "Race chosen: the game begins!", "选择成功，游戏开始", "Raza elegida: ¡empieza el juego!" } },
+        { 615, new[] { "This code was already redeemed.", "已经兑换过了", "Este código ya se canjeó." } },
+        { 616, new[] { "Wrong code.", "兑换码错误", "Código incorrecto." } },
+        { 617, new[] { "Code redeemed.", "兑换成功", "Código canjeado." } },
     };
 }

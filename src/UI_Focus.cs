@@ -38,20 +38,20 @@ public class UI_Focus : MonoBehaviour
         // The award flag is 1 once redeemed, so each save can redeem only once.
         if (GameData.Player.GetFocusAward == 1)
         {
-            GameLogic.SystemMsg("已经兑换过了");
+            GameLogic.SystemMsg(LanguageBase.GetString(615));
             return;
         }
         // The entered text must match exactly, with case and spaces counting.
         if (code.text != GameDefine.focusCode)
         {
-            GameLogic.SystemMsg("兑换码错误");
+            GameLogic.SystemMsg(LanguageBase.GetString(616));
             return;
         }
         GameData.SetGem(GameDefine.focusAwardGem);
         // Set after the gems are given; the flag is what blocks repeats.
         GameData.Player.GetFocusAward = 1;
         GameLogic.CheckShare();
-        GameLogic.SystemMsg("兑换成功");
+        GameLogic.SystemMsg(LanguageBase.GetString(617));
         CloseWindow();
     }
 

@@ -44,7 +44,7 @@ public static class Scenes
         menu.btnRestart = Node(canvas, "btn_restart", false);
         menu.Light = Node(new GameObject("Light").transform, "", false);
         // The title is a Language text; the language window lists the three names.
-        canvas.Find("title").gameObject.AddComponent<Language>().uiString_id = 186;
+        canvas.Find("title").gameObject.AddComponent<Language>().uiString_id = 611;
         UI_Language language = menu.gameObject.AddComponent<UI_Language>();
         language.thisUI = Node(canvas, "UI_Language", false);
         Template(language.thisUI, "window/scroll/grid");
