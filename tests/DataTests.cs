@@ -194,9 +194,10 @@ public class DataTests : GameTest
     {
         StartPlanet();
         float[] line = GameConfig.Human.HumanReplyLine;
-        GameData.SetHumanReplyExp(1, line[1]);
+        // Level L runs from line L-1 to line L, as UI_Outside's progress bar reads it.
+        GameData.SetHumanReplyExp(1, line[0]);
         Assert.Equal(1, GameData.World.HumanReplyLevel[1]);
-        GameData.SetHumanReplyExp(1, line[2] - line[1] - 0.1f);
+        GameData.SetHumanReplyExp(1, line[1] - line[0] - 0.1f);
         Assert.Equal(1, GameData.World.HumanReplyLevel[1]);
         GameData.SetHumanReplyExp(1, 0.1f);
         Assert.Equal(2, GameData.World.HumanReplyLevel[1]);
@@ -205,7 +206,7 @@ public class DataTests : GameTest
         // Exp never goes below 0, so one line's worth raises it again.
         GameData.SetHumanReplyExp(1, -5000f);
         Assert.Equal(0, GameData.World.HumanReplyLevel[1]);
-        GameData.SetHumanReplyExp(1, line[1]);
+        GameData.SetHumanReplyExp(1, line[0]);
         Assert.Equal(1, GameData.World.HumanReplyLevel[1]);
         Assert.Equal(0, GameData.World.HumanReplyLevel[0]);
 
