@@ -111,7 +111,7 @@ public class GameLogic2 : MonoBehaviour
         // OtherRaceID.
         if (GameData.Player.Energy < GameConfig.Race.CooperationCost[race])
         {
-            GameLogic.SystemMsg("钱不够");
+            GameLogic.SystemMsg(LanguageBase.GetString(660));
             return;
         }
         // Switching partners early deducts a penalty for each remaining round of the old deal
@@ -151,7 +151,7 @@ public class GameLogic2 : MonoBehaviour
         // round start.
         if (GameData.Player.BattleRecord[race] == 1)
         {
-            GameLogic.SystemMsg("已经战斗过");
+            GameLogic.SystemMsg(LanguageBase.GetString(661));
             return;
         }
         Game.GetComponent<UI_Battle>().OpenWindow(race);
@@ -181,7 +181,7 @@ public class GameLogic2 : MonoBehaviour
             playerWin = false;
         }
 
-        GameLogic.SystemTip("战斗结果");
+        GameLogic.SystemTip(LanguageBase.GetString(662));
 
 
         if (playerWin == false)

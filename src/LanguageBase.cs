@@ -358,5 +358,11 @@ public class LanguageBase
         { 605, new[] { "{0} went to work in {1}.", "{0}去{1}工作了。", "{0} se fue a trabajar en {1}." } },
         { 606, new[] { "{0} works for a company and cannot leave.", "{0}在公司任职，不能离开。", "{0} trabaja para una empresa y no puede irse." } },
         { 607, new[] { "No free work place left in {0}.", "{0}没有空闲的工作位置了。", "No quedan puestos libres en {0}." } },
+
+        // ---- planet (GameLogic2, UI_ChooseRace) ----
+        { 660, new[] { "Not enough energy to cooperate.", "能源不够，无法合作。", "No hay energía suficiente para cooperar." } },
+        { 661, new[] { "We have already fought this race this round.", "本回合已经和这个种族战斗过了。", "Ya hemos luchado contra esta raza en esta ronda." } },
+        { 662, new[] { "The battle is over.", "战斗结束。", "La batalla ha terminado." } },
+        { 663, new[] { "Race chosen: the game begins!", "选择成功，游戏开始！", "Raza elegida: ¡empieza el juego!" } },
     };
 }

@@ -38,7 +38,7 @@ public class UI_ChooseRace : MonoBehaviour {
         // Race data must be set before NewGameStart_DealData runs.
         Game.GetComponent<GameLogic2>().NewGameStart_DealData();
         CloseWindow();
-        GameLogic.SystemTip("选择成功，游戏开始");
+        GameLogic.SystemTip(LanguageBase.GetString(663));
     }
     // Use this for initialization
     void Start () {
