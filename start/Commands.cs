@@ -48,7 +48,7 @@ public static class Commands
         object target = null;
         if (words[1] != "-")
         {
-            GameObject go = GameObject.Find(words[1]);
+            GameObject go = Find(words[1]);
             if (go == null) return "no object " + words[1];
             target = go.GetComponent(type);
             if (target == null) return "no " + words[2] + " on " + words[1];
@@ -70,7 +70,7 @@ public static class Commands
     {
         if (arg.StartsWith("@"))
         {
-            GameObject go = GameObject.Find(arg.Substring(1));
+            GameObject go = Find(arg.Substring(1));
             if (go == null) throw new ArgumentException("no object " + arg.Substring(1));
             if (type == typeof(GameObject)) return go;
             // As GetComponent<T>: a missing engine component (a Text, say) is added blank.
@@ -79,9 +79,23 @@ public static class Commands
         return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>GameObject.Find, where a segment "name#n" is the n-th (from 0) child so named, as list rows all are "child(Clone)".</summary>
+    private static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        GameObject go = GameObject.Find(parts[0]);
+        for (int i = 1; go != null && i < parts.Length; i++)
+        {
+            string[] nameIndex = parts[i].Split('#');
+            go = nameIndex.Length == 1 ? go.transform.Find(parts[i]).gameObject
+                : go.transform.Cast<Transform>().Where(c => c.name == nameIndex[0]).Skip(int.Parse(nameIndex[1])).Select(c => c.gameObject).FirstOrDefault();
+        }
+        return go;
+    }
+
     private static string Type(string path, string value)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Find(path);
         if (go == null) return "no object " + path;
         if (go.TryGetComponent(out Slider slider)) slider.value = float.Parse(value, CultureInfo.InvariantCulture);
         else if (go.TryGetComponent(out InputField input))
@@ -95,7 +109,7 @@ public static class Commands
 
     private static string Tap(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Find(path);
         if (go == null) return "no object " + path;
         Input.SetMouseButtonDown();
         go.SendMessage("OnMouseDown");
@@ -105,7 +119,7 @@ public static class Commands
 
     private static string Show(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Find(path);
         if (go == null) return "no object " + path;
         StringBuilder sb = new StringBuilder();
         Print(go.transform, 0, sb);
@@ -122,6 +136,8 @@ public static class Commands
         if (t.TryGetComponent(out Slider slider)) sb.Append(" slider ").Append(slider.value.ToString("0.###", CultureInfo.InvariantCulture))
             .Append(" of ").Append(slider.minValue.ToString(CultureInfo.InvariantCulture)).Append("..").Append(slider.maxValue.ToString(CultureInfo.InvariantCulture));
         if (t.TryGetComponent(out Toggle toggle)) sb.Append(" toggle ").Append(toggle.isOn ? "on" : "off");
+        // Sprites are drawn where they stand, so a robot's pacing and runs show.
+        if (t.TryGetComponent(out SpriteRenderer sprite)) sb.Append(" at ").Append(t.localPosition.x.ToString("0.00", CultureInfo.InvariantCulture)).Append(',').Append(t.localPosition.y.ToString("0.00", CultureInfo.InvariantCulture));
         if (t.TryGetComponent(out OptionData data)) sb.Append(" [").Append(data.ID).Append(',').Append(data.ID2).Append(']');
         sb.Append('\n');
         if (!t.gameObject.activeSelf && depth > 0) return;
