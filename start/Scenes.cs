@@ -126,6 +126,9 @@ public static class Scenes
             Wire(c, nodes);
         }
 
+        // The company windows' panels that open on a button start closed.
+        foreach (string panel in new[] { "robotlist", "reduce", "changename" }) Node(ui, "UI_Company/window/" + panel, false);
+        foreach (string panel in new[] { "changename", "rebuyshare" }) Node(ui, "UI_MyCompany/window/" + panel, false);
         // The list templates ("child", OptionData.ID -99) and fixed rows the windows read.
         Template(ui, "UI_Company/window/robotlist/window/list/scroll/grid");
         ui.Find("UI_Company/window/robot/haverobot").gameObject.AddComponent<OptionData>();
