@@ -126,16 +126,17 @@ public static class Scenes
             Wire(c, nodes);
         }
 
-        // The company windows' panels that open on a button start closed.
-        foreach (string panel in new[] { "robotlist", "reduce", "changename" }) Node(ui, "UI_Company/window/" + panel, false);
-        foreach (string panel in new[] { "changename", "rebuyshare" }) Node(ui, "UI_MyCompany/window/" + panel, false);
+        // The windows' panels that open on a button start closed.
+        foreach (string panel in new[] { "UI_Company/window/robotlist", "UI_Company/window/reduce", "UI_Company/window/changename",
+            "UI_MyCompany/window/changename", "UI_MyCompany/window/rebuyshare", "UI_Outside/window/botlist", "UI_Outside/window/humanUI",
+            "UI_Npc/window/reduce", "UI_Pay/window/exchange", "UI_Award/window/choice", "UI_Award2/window/choice",
+            "UI_Technology/window/reduce", "UI_Goal/window/final" })
+            Node(ui, panel, false);
         // The list templates ("child", OptionData.ID -99) and fixed rows the windows read.
         Template(ui, "UI_Company/window/robotlist/window/list/scroll/grid");
         ui.Find("UI_Company/window/robot/haverobot").gameObject.AddComponent<OptionData>();
         Template(ui, "UI_Outside/window/botlist/list/scroll/grid");
         ui.Find("UI_Outside/window/info").gameObject.AddComponent<OptionData>();
-        Node(ui, "UI_Outside/window/botlist", false);
-        Node(ui, "UI_Outside/window/humanUI", false);
         Template(ui, "UI_Earn/window/list/scroll/grid");
         Template(ui, "UI_LabDevice/window/list/scroll/grid");
         Template(ui, "UI_Goal/window/content/list/scroll/grid");
