@@ -14,12 +14,6 @@ public class Ani_SkillMsg : MonoBehaviour
 
     public void DelayShow(float delay)
     {
-        DelayShow(delay, aniName);
-    }
-
-    public void DelayShow(float delay, string ani)
-    {
-        aniName = ani;
         lefttime = delay + showTime;
         // The clone of an inactive template is switched on and hidden by scale, so its Update counts
         // down while it waits.

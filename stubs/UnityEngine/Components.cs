@@ -13,7 +13,7 @@ namespace UnityEngine
             {
                 foreach (GameObject root in Engine.roots)
                     foreach (Camera c in root.GetComponentsInChildren<Camera>())
-                        if (c.enabled && c.tag == "MainCamera") return c;
+                        if (c.enabled && c.gameObject.tag == "MainCamera") return c;
                 return null;
             }
         }

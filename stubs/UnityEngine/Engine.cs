@@ -29,15 +29,11 @@ namespace UnityEngine
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static int building;
 
-        /// <summary>Stand-in only: the scene's root objects.</summary>
-        public static IList<GameObject> Roots { get { return roots.AsReadOnly(); } }
-
         /// <summary>Stand-in only: advances game time by dt and runs one frame.</summary>
         public static void RunFrame(float dt)
         {
             Time.deltaTime = dt;
             Time.time += dt;
-            Time.frameCount++;
             MonoBehaviour[] list = behaviours.ToArray();
             foreach (MonoBehaviour mb in list)
             {
@@ -229,8 +225,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Instantiate: copies the object's tree with its components. A script's public (and
-        /// [SerializeField]) fields are copied, an engine component's fields all; references into the
+        /// Instantiate: copies the object's tree with its components. A script's public fields are
+        /// copied, an engine component's fields all; references into the
         /// copied tree point at the copy.
         /// </summary>
         internal static Object Clone(Object original)
@@ -282,7 +278,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!engineType && !f.IsPublic) continue;
                     if (f.IsInitOnly) continue;
                     object value = f.GetValue(from);
                     if (value is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object mapped)) value = mapped;
@@ -298,14 +294,11 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float time;
-        public static int frameCount;
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine("log: " + message); }
-        public static void LogWarning(object message) { Console.WriteLine("warning: " + message); }
-        public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
     }
 
     public static class Resources

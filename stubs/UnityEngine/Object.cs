@@ -4,14 +4,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>Marks a private field that Unity would copy on Instantiate.</summary>
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
-
     public class Object
     {
         internal bool destroyed;
@@ -52,13 +47,6 @@ namespace UnityEngine
             if (!obj) return;
             Engine.QueueDestroy(obj, t);
         }
-
-        public static T FindObjectOfType<T>() where T : Component
-        {
-            foreach (MonoBehaviour mb in Engine.behaviours)
-                if (mb is T found && mb) return found;
-            return null;
-        }
     }
 
     public sealed class GameObject : Object
@@ -70,8 +58,6 @@ namespace UnityEngine
 
         public int layer;
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -177,13 +163,10 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 
         /// <summary>Called on the copy after Instantiate has copied the fields.</summary>
         internal virtual void AfterClone() { }
@@ -203,8 +186,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) Engine.UpdateState(mb);
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -216,18 +197,6 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = methodName, due = Time.time + time });
         }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Exists(i => i.target == this && i.method == methodName);
-        }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -255,7 +224,6 @@ namespace UnityEngine
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
         public int childCount { get { return children.Count; } }
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
         public Transform GetChild(int index) { return children[index]; }
 

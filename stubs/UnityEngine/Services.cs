@@ -82,8 +82,6 @@ namespace UnityEngine
             store = new Store();
             Write();
         }
-
-        public static void Save() { Write(); }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -132,7 +130,6 @@ namespace UnityEngine.SceneManagement
 
     public class AsyncOperation
     {
-        public bool isDone;
     }
 
     public static class SceneManager
