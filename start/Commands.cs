@@ -41,8 +41,11 @@ public static class Commands
     private static string Call(string[] words)
     {
         string methodName = words[3];
-        // The store answers unpaid here: only a test's own call reaches the purchase grant.
+        // The store answers unpaid here: only a test's own call reaches the purchase grant, and the
+        // store's records (prefs) and the player's data change only through the game.
         if (methodName == "BuySuccess" || methodName == "RemoveAD") return "refused: the store answers unpaid here";
+        if (words[1] == "-" && (words[2] == "GameData" || words[2] == "PlayerPrefs" && !methodName.StartsWith("Get") && methodName != "HasKey"))
+            return "refused: prefs and saved data change only through the game";
         Type type = typeof(GameLogic).Assembly.GetType(words[2]) ?? typeof(Engine).Assembly.GetTypes().FirstOrDefault(t => t.Name == words[2]);
         if (type == null) return "no component " + words[2];
         object target = null;

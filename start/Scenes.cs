@@ -100,6 +100,7 @@ public static class Scenes
         nodes["getgem"].gameObject.AddComponent<Ani_GetMoney>();
         Node(ui, "loading", false);
         Node(ui, "ui_cover", false);
+        Node(ui, "changescene", false);
         foreach (string path in GameConfig.Guide.Path) Node(GameObject.Find("Canvas").transform, path.Substring("Canvas/".Length), false);
 
         // The planet's three race rows, each with its relation marker template.

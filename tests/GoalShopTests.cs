@@ -138,6 +138,11 @@ public class GoalShopTests : GameTest
         Assert.Equal(5L * Rate(), GameData.Player.Money);
 
         Assert.StartsWith("refused", Do("call Game GameLogic2 BuySuccess 1"));
+        foreach (string write in new[] { "SetString removedAD buy", "SetInt Gem 1", "SetFloat Gem 1", "DeleteKey removedAD", "DeleteAll" })
+            Assert.StartsWith("refused", Do("call - PlayerPrefs " + write));
+        Assert.StartsWith("refused", Do("call - GameData SetGem 1000"));
+        Assert.Equal("=> False", Do("call - GameLogic2 IsADRemoved"));
+        Assert.Equal("=> yes", Do("call - PlayerPrefs GetString DearPlayer x"));
         Assert.Equal(995, GameData.Player.Gem);
 
         Do("call Game GameLogic2 ShowBuyMask 0");
@@ -254,6 +259,7 @@ public class GoalShopTests : GameTest
         Run(0.1f);
         Assert.False(blur.enabled);
 
+        Assert.False(Active("Canvas/UI/changescene"));
         Game<GameLogic2>().ShowUICover(1f);
         Game<GameLogic>().ChangeSceneEffect(0.5f);
         Assert.True(Active("Canvas/UI/ui_cover"));
