@@ -9,7 +9,7 @@ public class Ani_GetMoney : MonoBehaviour
     //time until the popup is gone
     public float lefttime;
     // guess: the popup animation's length
-    private float showTime = 1.5f;
+    protected float showTime = 1.5f;
     private string aniName = "normal";
 
     public void DelayShow(float delay, string ani)
