@@ -114,6 +114,7 @@ public class GameLogic2 : MonoBehaviour
             GameLogic.SystemMsg(LanguageBase.GetString(294));
             return;
         }
+        GameData.SetEnergy(0 - GameConfig.Race.CooperationCost[race]);
         // Switching partners early deducts a penalty for each remaining round of the old deal
         // before the new deal replaces it.
         if (GameData.Player.PartnerRace != -1)

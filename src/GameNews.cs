@@ -77,7 +77,7 @@ public class GameNews : MonoBehaviour
             var playerShare = (int)GameLogic.GetPlayerLeftShare();
             // The payout formula matches the one DealWithNews uses for type 4, so the amount shown
             // is what the player receives if last-year money is unchanged.
-            var money = (long)(GameLogic.GetPlayerLeftShare() / 100f * GameDefine.BuyShareEventFactor * GameData.Player.LastYearMoney);
+            var money = (long)(playerShare / 100f * GameDefine.BuyShareEventFactor * GameData.Player.LastYearMoney);
             info = string.Format(LanguageBase.GetString(482), playerShare, money);
 
             state = 0;
@@ -306,9 +306,8 @@ public class GameNews : MonoBehaviour
             //临期信件
             GameData.News.Info[newsId] += string.Format(LanguageBase.GetString(492), GameDefine.TaxFineFactor * 100);
 
-             // Here the fine is truncated to int, while the refusal fine above is computed as a
-             // long.
-             GameData.SetMoney(0 - GameData.News.Effect[newsId] - (int)(GameData.News.Effect[newsId]*GameDefine.TaxFineFactor));
+             // The tax plus the fine, as long values like the refusal fine above.
+             GameData.SetMoney_L(0 - GameData.News.Effect[newsId] - (long)(GameData.News.Effect[newsId]*GameDefine.TaxFineFactor));
 
             GameLogic.SystemTip(string.Format(LanguageBase.GetString(493), GameDefine.TaxFineFactor * 100));
         }

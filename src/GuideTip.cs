@@ -11,9 +11,9 @@ public class GuideTip : MonoBehaviour
 
     private void ShowGuideTip()
     {
-        if (GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).activeSelf == false)
+        if (GameObject.Find("Canvas").transform.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).gameObject.activeSelf == false)
         {
-            GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).SetActive(true);
+            GameObject.Find("Canvas").transform.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).gameObject.SetActive(true);
         }
     }
 
@@ -26,20 +26,20 @@ public class GuideTip : MonoBehaviour
         if (index == -99)
         {
             //关闭当前提示
-            GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).SetActive(false);
+            GameObject.Find("Canvas").transform.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).gameObject.SetActive(false);
 
             //返回新起点继续引导
             GameData.Player.GuideTipIndex = GameConfig.Guide.StartId[GameData.Player.GuideTipIndex];
 
             //开始新的引导
-            GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).SetActive(true);
+            GameObject.Find("Canvas").transform.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).gameObject.SetActive(true);
             return;
         }
 
         // Only closing the current hint advances the index; calls with any other index do nothing.
         if (index == GameData.Player.GuideTipIndex)
         {
-            GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).SetActive(false);
+            GameObject.Find("Canvas").transform.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).gameObject.SetActive(false);
             // Finishing GuideIndex_03 also shows a tip and calls NpcMovetoLab_CameraMove.
             if (GameData.Player.GuideTipIndex == GameDefine.GuideIndex_03)
             {

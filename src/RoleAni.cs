@@ -248,8 +248,9 @@ public class RoleAni : MonoBehaviour
     {
         Idle();
         // DOKill drops the tween together with its OnComplete, so an interrupted walk never
-        // reaches Puzzle.
+        // reaches Puzzle; a walk still waiting to start is dropped too.
         Role.DOKill();
+        CancelInvoke("Move_");
     }
 
     // Start is called before the first frame update

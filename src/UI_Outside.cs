@@ -454,8 +454,7 @@ public class UI_Outside : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// The charge covers every broken robot in the zone, but only those with error state 2 are
-	/// repaired.
+	/// The charge covers every broken robot in the zone, and each of them is repaired.
 	/// </summary>
 	public void RepairAll(){
 		int cost = GetRepairAllCost ();
@@ -466,7 +465,7 @@ public class UI_Outside : MonoBehaviour {
 		GameData.SetGem (-cost);
 
 		foreach (int curNpcId in GameData.Npcs) {
-			if (GameData.Npc.WorkId [curNpcId] == listIndex && GameData.Npc.ErrorState[curNpcId] == 2) {
+			if (GameData.Npc.WorkId [curNpcId] == listIndex && GameData.Npc.ErrorState[curNpcId] > 0) {
 				Repair (curNpcId);
 			}
 		}
@@ -497,7 +496,7 @@ public class UI_Outside : MonoBehaviour {
 		if (timekeeping >= GameDefine.perWorldTime) {
 			timekeeping = 0;
 			UpdateUI ();
-			if (humanInfo.gameObject.activeSelf) {
+			if (humanUI.gameObject.activeSelf) {
 				UpdateHumanUI ();
 			}
 		}

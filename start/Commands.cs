@@ -82,11 +82,11 @@ public static class Commands
         return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>GameObject.Find, where a segment "name#n" is the n-th (from 0) child so named, as list rows all are "child(Clone)".</summary>
+    /// <summary>The node at path, active or not, where a segment "name#n" is the n-th (from 0) child so named, as list rows all are "child(Clone)".</summary>
     private static GameObject Find(string path)
     {
         string[] parts = path.Split('/');
-        GameObject go = GameObject.Find(parts[0]);
+        GameObject go = Engine.Root(parts[0]);
         for (int i = 1; go != null && i < parts.Length; i++)
         {
             string[] nameIndex = parts[i].Split('#');

@@ -101,7 +101,7 @@ public static class Scenes
         Node(ui, "loading", false);
         Node(ui, "ui_cover", false);
         Node(ui, "changescene", false);
-        foreach (string path in GameConfig.Guide.Path) Node(GameObject.Find("Canvas").transform, path.Substring("Canvas/".Length), false);
+        foreach (string path in GameConfig.Guide.Path) Node(GameObject.Find("Canvas").transform, path, false);
 
         // The planet's three race rows, each with its relation marker template.
         for (int i = 0; i < 3; i++)

@@ -53,11 +53,17 @@ public abstract class GameTest : IDisposable
 
     protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
-    protected static GameObject Node(string path) { return GameObject.Find(path); }
+    /// <summary>The node at path, active or not (GameObject.Find finds active ones only).</summary>
+    protected static GameObject Node(string path)
+    {
+        string[] parts = path.Split(new[] { '/' }, 2);
+        GameObject root = Engine.Root(parts[0]);
+        return parts.Length == 1 ? root : root.transform.Find(parts[1]).gameObject;
+    }
 
-    protected static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
+    protected static string TextOf(string path) { return Node(path).GetComponent<Text>().text; }
 
-    protected static bool Active(string path) { return GameObject.Find(path).activeSelf; }
+    protected static bool Active(string path) { return Node(path).activeSelf; }
 
     protected static T Game<T>() where T : Component { return GameObject.Find("Game").GetComponent<T>(); }
 

@@ -78,7 +78,7 @@ public class GoalShopTests : GameTest
     public void GuideHintShowsAndOpeningTheRobotWindowMovesItOn()
     {
         StartPlanet();
-        GameObject tip0 = Node(GameConfig.Guide.Path[0]), tip1 = Node(GameConfig.Guide.Path[1]);
+        GameObject tip0 = Node("Canvas/" + GameConfig.Guide.Path[0]), tip1 = Node("Canvas/" + GameConfig.Guide.Path[1]);
         tip0.SetActive(false);
         Run(0.6f);
         Assert.True(tip0.activeSelf);
@@ -102,8 +102,8 @@ public class GoalShopTests : GameTest
         Assert.Equal(7, GameData.Player.GuideTipIndex);
         GuideTip.CloseGuideTip(-99);
         Assert.Equal(5, GameData.Player.GuideTipIndex);
-        Assert.True(Active(GameConfig.Guide.Path[5]));
-        Assert.False(Active(GameConfig.Guide.Path[7]));
+        Assert.True(Active("Canvas/" + GameConfig.Guide.Path[5]));
+        Assert.False(Active("Canvas/" + GameConfig.Guide.Path[7]));
 
         GameData.Player.GuideTipIndex = GameDefine.GuideIndex_03;
         GuideTip.CloseGuideTip(GameDefine.GuideIndex_03);

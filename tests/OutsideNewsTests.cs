@@ -67,7 +67,8 @@ public class OutsideNewsTests : GameTest
         Assert.Equal(2, GameData.Npc.ErrorState[1]);
         Assert.True(Active(Win + "/info/btn_repair"));
 
-        // Repair all: one gem per broken robot.
+        // Repair all: one gem per broken robot, whatever its fault.
+        GameData.Npc.ErrorState[1] = 1;
         GameData.Player.Gem = 10;
         Do("call Game UI_Outside RepairAll");
         Assert.Equal(9, GameData.Player.Gem);
@@ -134,6 +135,15 @@ public class OutsideNewsTests : GameTest
         CloseTips();
         Run(1f);
         Assert.True(grid.GetChild(1).Find("expired").gameObject.activeSelf);
+
+        // A notice at the 2,100,000,000 cap fines past int's range without wrapping.
+        GameData.Player.Money = 5000000000;
+        GameData.Player.MonthMoney = 7000000000;
+        GameNews.SendNews(2);
+        CloseTips();
+        GameData.News.CreateTime[5] = Ago(301);
+        Run(1.1f);
+        Assert.Equal(5000000000 - 2100000000 - (long)(2100000000 * GameDefine.TaxFineFactor), GameData.Player.Money);
     }
 
     [Fact]

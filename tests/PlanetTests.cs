@@ -76,12 +76,13 @@ public class PlanetTests : GameTest
 
         P.Energy = 2000000;
         Do("call Game GameLogic2 ApplyCooperation 0");
+        Assert.Equal(2000000 - GameConfig.Race.CooperationCost[0], P.Energy);
         Assert.Equal(0, P.PartnerRace);
         Assert.True(Active(Row(0, "img_coo")));
         Assert.False(Active(Row(0, "btn_coo")));
         // Row 1 is race 2: three rounds left of race 0's deal, 500000 each.
         Do("call Game GameLogic2 ApplyCooperation 1");
-        Assert.Equal(2000000 - 3 * GameDefine.perYearCooperationPunishment, P.Energy);
+        Assert.Equal(2000000 - GameConfig.Race.CooperationCost[0] - GameConfig.Race.CooperationCost[2] - 3 * GameDefine.perYearCooperationPunishment, P.Energy);
         Assert.Equal(2, P.PartnerRace);
         Assert.Equal(4, P.PartnerLeftTime);
         Assert.True(Active(Row(0, "btn_coo")));
@@ -193,8 +194,9 @@ public class PlanetTests : GameTest
         P.Energy = 5000;
         Do("call Game GameLogic2 ApplyCooperation 2");
         Assert.Equal(3, P.PartnerRace);
-        // The cost is checked, not charged; the penalty is past the energy left.
-        Assert.Equal(5000, P.Energy);
+        Assert.Equal(0, P.Energy);
+        // The penalty is past the energy left.
+        P.Energy = 5000;
         Do("call Game GameLogic2 ApplyCooperation 0");
         Assert.Equal(0, P.Energy);
         Assert.Equal(0, P.PartnerRace);

@@ -50,8 +50,8 @@ namespace UnityEngine
             due.Sort((a, b) => a.due.CompareTo(b.due));
             foreach (PendingInvoke i in due)
             {
-                invokes.Remove(i);
-                if (i.target) Call(i.target, i.method);
+                // A call that an earlier one cancelled is gone from the list and does not run.
+                if (invokes.Remove(i) && i.target) Call(i.target, i.method);
             }
 
             DG.Tweening.DOTween.Tick(dt);
@@ -77,6 +77,12 @@ namespace UnityEngine
             SceneManagement.SceneManager.Clear();
             Resources.Clear();
             Time.time = 0f;
+        }
+
+        /// <summary>Stand-in only: the root object of that name, active or not; the start's commands reach hidden nodes through it.</summary>
+        public static GameObject Root(string name)
+        {
+            return roots.Find(root => root.name == name && !root.destroyed);
         }
 
         /// <summary>Stand-in only: runs build with Awake and OnEnable held back until it is done, as a scene load does.</summary>

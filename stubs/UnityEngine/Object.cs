@@ -145,15 +145,14 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && mb) Engine.Call(mb, methodName);
         }
 
+        /// <summary>The active object at path, as in Unity: an inactive one is not found.</summary>
         public static GameObject Find(string path)
         {
             string[] parts = path.Split(new[] { '/' }, 2);
-            foreach (GameObject root in Engine.roots)
-            {
-                if (root.name != parts[0] || root.destroyed) continue;
-                return parts.Length == 1 ? root : root.transform.Find(parts[1]).gameObject;
-            }
-            return null;
+            GameObject root = Engine.Root(parts[0]);
+            if (root == null) return null;
+            GameObject go = parts.Length == 1 ? root : root.transform.Find(parts[1]).gameObject;
+            return go.activeInHierarchy ? go : null;
         }
     }
 
@@ -195,6 +194,12 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = methodName, due = Time.time + time });
+        }
+
+        /// <summary>Drops this script's pending calls of the named method.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
         }
     }
 
