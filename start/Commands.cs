@@ -83,7 +83,7 @@ public static class Commands
     }
 
     /// <summary>The node at path, active or not, where a segment "name#n" is the n-th (from 0) child so named, as list rows all are "child(Clone)".</summary>
-    private static GameObject Find(string path)
+    public static GameObject Find(string path)
     {
         string[] parts = path.Split('/');
         GameObject go = Engine.Root(parts[0]);

@@ -54,12 +54,7 @@ public abstract class GameTest : IDisposable
     protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
     /// <summary>The node at path, active or not (GameObject.Find finds active ones only).</summary>
-    protected static GameObject Node(string path)
-    {
-        string[] parts = path.Split(new[] { '/' }, 2);
-        GameObject root = Engine.Root(parts[0]);
-        return parts.Length == 1 ? root : root.transform.Find(parts[1]).gameObject;
-    }
+    protected static GameObject Node(string path) { return Commands.Find(path); }
 
     protected static string TextOf(string path) { return Node(path).GetComponent<Text>().text; }
 
