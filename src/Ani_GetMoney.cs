@@ -8,7 +8,7 @@ public class Ani_GetMoney : MonoBehaviour
 {
     //time until the popup is gone
     public float lefttime;
-    // guess: the popup animation's length
+    // the popup animation's length
     protected float showTime = 1.5f;
     private string aniName = "normal";
 

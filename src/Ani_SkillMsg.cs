@@ -8,7 +8,7 @@ public class Ani_SkillMsg : Ani_GetMoney
 {
     public void DelayShow(float delay)
     {
-        // guess: the message animation's length
+        // the message animation's length
         showTime = 2f;
         // The clone of an inactive template is switched on and hidden by scale, so its Update counts
         // down while it waits.

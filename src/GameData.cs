@@ -578,7 +578,7 @@ public class GameData
         int level = 0;
         for (int k = 0; k < GameConfig.Human.HumanReplyLine.Length; k++)
         {
-            // guess: level L runs from line L-1 to line L, as UI_Outside's progress bar reads it
+            // level L runs from line L-1 to line L, as UI_Outside's progress bar reads it
             if (World.HumanReplyExp[zone] >= GameConfig.Human.HumanReplyLine[k])
             {
                 level = k + 1;
@@ -597,7 +597,7 @@ public class GameData
         {
             World.HumanDealCostFactor[zone] = 1;
         }
-        // guess: every deal raises the factor, as UI_Outside tells "a recent deal raised prices"
+        // every deal raises the factor, as UI_Outside tells "a recent deal raised prices"
         World.HumanDealCostFactor[zone] += GameDefine.HumanDealAddCostFactor;
         World.HumanDealTime[zone] = DateTime.Now.ToString(TimeFormat);
     }

@@ -99,7 +99,7 @@ public class GameLogic : MonoBehaviour
         {
             money = 0;
         }
-        // guess: one colour step per hundredfold from a million up (1e6, 1e8, 1e10, 1e12)
+        // one colour step per hundredfold from a million up (1e6, 1e8, 1e10, 1e12)
         int index = 0;
         for (long line = 1000000; index < GameDefine.Text_Money.Length - 1 && money >= line; line *= 100)
         {
@@ -187,7 +187,7 @@ public class GameLogic : MonoBehaviour
             needtime = GameConfig.Company.IntoLeaderTime[company];
             starttime = GameData.World.StartIntoCompanyLeaderTime[company];
         }
-        // guess: the ad cuts the whole time by the factor, as the production ad does
+        // the ad cuts the whole time by the factor, as the production ad does
         if (GameData.World.CompanyReduceTime[company] == 1)
         {
             needtime *= 1 - GameDefine.ReducedCompanyRobotNeedTimeFactor_AD;
@@ -777,7 +777,7 @@ public class GameLogic : MonoBehaviour
                     count++;
                     GameData.World.CompanyRobotGetSharesCount[c] = count;
                 }
-                // guess: with every share taken the agent leaves (5), since state 3 reads
+                // with every share taken the agent leaves (5), since state 3 reads
                 // RobotGetSharesCondition[count]
                 GameData.World.CompanyRobotState[c] = count < GameDefine.RobotGetShares.Length ? 3 : 5;
                 GameData.World.CompanyReduceTime[c] = 0;

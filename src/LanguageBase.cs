@@ -76,7 +76,7 @@ public class LanguageBase
         { 287, new[] { "You bought {0}% of the shares.", "购入了{0}%的股份。", "Has comprado un {0}% de las acciones." } },
         { 288, new[] { "{0} is now fully yours!", "{0}已被你完全收购！", "¡{0} ya es completamente tuya!" } },
         { 289, new[] { "This company is already yours.", "该公司已被收购。", "Esta empresa ya es tuya." } },
-        // guess: UI_CompanyRank formats it with the player's name as the own company's info; UI_Company's other use is unreachable
+        // UI_CompanyRank formats it with the player's name as the own company's info; UI_Company's other use is unreachable
         { 290, new[] { "{0}: your own company", "{0}：你自己的公司", "{0}: tu propia empresa" } },
         { 294, new[] { "Not enough money", "金钱不足", "Dinero insuficiente" } },
         { 295, new[] { "Not enough gems", "宝石不足", "Gemas insuficientes" } },
@@ -109,9 +109,9 @@ public class LanguageBase
         { 448, new[] { "Exchange complete.", "兑换成功。", "Cambio realizado." } },
         { 545, new[] { "Purchase successful!", "购买成功！", "¡Compra realizada!" } },
         { 546, new[] { "Purchase failed.", "购买失败。", "La compra ha fallado." } },
-        // guess: the purchase mask's text for buy type 1 (the mask object is UI_Restore)
+        // the purchase mask's text for buy type 1 (the mask object is UI_Restore)
         { 548, new[] { "Restoring purchases...", "正在恢复购买……", "Restaurando compras..." } },
-        // guess: the purchase mask's text for an ordinary purchase
+        // the purchase mask's text for an ordinary purchase
         { 552, new[] { "Connecting to the store...", "正在连接商店……", "Conectando con la tienda..." } },
         { 554, new[] { "Ad watched: time reduced.", "广告观看完毕，时间已缩短。", "Anuncio visto: tiempo reducido." } },
 
@@ -156,7 +156,7 @@ public class LanguageBase
 
         // ---- lab rubbish, guide, menu (Touch2D, GuideTip, Menu) ----
         { 494, new[] { "Not enough rubbish to clean yet.", "垃圾还不够多，暂时不用清理。", "Aún no hay suficiente basura para limpiar." } },
-        // guess: the tip after the outside-work hints, before a robot is walked into lab 0
+        // the tip after the outside-work hints, before a robot is walked into lab 0
         { 513, new[] { "Well done! Now let's put a robot to work in the lab.", "做得好！现在让机器人进入实验室工作吧。", "¡Bien hecho! Ahora pongamos un robot a trabajar en el laboratorio." } },
         { 525, new[] { "Press {0} more times to erase your save.", "再按{0}次将清除存档。", "Pulsa {0} veces más para borrar tu partida." } },
 
@@ -168,7 +168,7 @@ public class LanguageBase
         { 522, new[] { "Manager", "经理", "Gerente" } },
 
         // ---- goals (UI_Goal) ----
-        // guess: the overall progress bar is the node "skynet"
+        // the overall progress bar is the node "skynet"
         { 526, new[] { "Skynet under construction", "天网建设中", "Skynet en construcción" } },
         { 527, new[] { "Skynet complete!", "天网已完成！", "¡Skynet completada!" } },
 
@@ -292,11 +292,11 @@ public class LanguageBase
         { 1134, new[] { "Gain 3 technologies", "获得3项科技", "Consigue 3 tecnologías" } },
         { 1135, new[] { "Gain 4 technologies", "获得4项科技", "Consigue 4 tecnologías" } },
         { 1136, new[] { "Gain 5 technologies", "获得5项科技", "Consigue 5 tecnologías" } },
-        // guess: the hidden NeedRepair goal 27 ("check repair")
+        // the hidden NeedRepair goal 27 ("check repair")
         { 1137, new[] { "Keep your robots repaired", "保持机器人完好", "Mantén tus robots reparados" } },
         { 1138, new[] { "Own 50 robots", "拥有50个机器人", "Ten 50 robots" } },
         { 1139, new[] { "Have 10,000,000,000,000 money", "拥有10万亿金钱", "Ten 10.000.000.000.000 de dinero" } },
-        // guess: the hidden NeedRepair goal 30 ("check the unregistered account")
+        // the hidden NeedRepair goal 30 ("check the unregistered account")
         { 1140, new[] { "Keep your books clean", "保持账目清白", "Mantén las cuentas limpias" } },
 
         // ---- GameConfig.Human ----

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-4: boot, the menu's enter, restart, light and music.</summary>
+/// <summary>Boot, the menu's enter, restart, light and music.</summary>
 public class BootTests : GameTest
 {
     [Fact]

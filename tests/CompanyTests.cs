@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 15-17: companies, the company rank and my company, and the rules they rest on.</summary>
+/// <summary>Companies, the company rank and my company, and the rules they rest on.</summary>
 public class CompanyTests : GameTest
 {
     const string C = "Canvas/UI/UI_Company/window/";

@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5, 6 and 32: languages, game start and saving, PlayerPrefsX; the string table and GameData's rules.</summary>
+/// <summary>Languages, game start and saving, PlayerPrefsX; the string table and GameData's rules.</summary>
 public class DataTests : GameTest
 {
     [Fact]

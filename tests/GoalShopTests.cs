@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 19-22 and 24: goals, guide tips, the shop, the focus code, popups and covers.</summary>
+/// <summary>Goals, guide tips, the shop, the focus code, popups and covers.</summary>
 public class GoalShopTests : GameTest
 {
     private const string Goals = "Canvas/UI/UI_Goal/window/content/list/scroll/grid";

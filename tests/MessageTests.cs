@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: toasts, skill messages and tips.</summary>
+/// <summary>Toasts, skill messages and tips.</summary>
 public class MessageTests : GameTest
 {
     [Fact]

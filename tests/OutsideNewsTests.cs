@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 14 (outside work) and 18 (news). Work and news run on real time: stamps are set with Ago.</summary>
+/// <summary>Outside work and news. Work and news run on real time: stamps are set with Ago.</summary>
 public class OutsideNewsTests : GameTest
 {
     private const string Win = "Canvas/UI/UI_Outside/window";

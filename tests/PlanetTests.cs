@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 26-31: the planet layer (GameLogic2): new game, energy, cooperation, battle, events, the chest.</summary>
+/// <summary>The planet layer (GameLogic2): new game, energy, cooperation, battle, events, the chest.</summary>
 public class PlanetTests : GameTest
 {
     private const string W2 = "Canvas/UI/UI_Award2/window/";

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 8-13, 23, 25: robots and labs.</summary>
+/// <summary>Robots and labs.</summary>
 public class RobotTests : GameTest
 {
     private const string Ui = "Canvas/UI/";
