@@ -189,7 +189,7 @@ public class GameDefine : MonoBehaviour
     //公司股权分红时间(12点和20点开始)
     public static int[] CompanyBonusTime = { 6, 12 };
     //最高分红人均收益
-    public static int MaxCompanyBonuse = 1000000000;
+    public static int MaxCompanyBonus = 1000000000;
     //公司产出物品价格改变机制(每天）
     public static int CompanyPriceChangeTime = 2;
     //公司机器人薪资定义时间（每几天）
@@ -396,13 +396,13 @@ public class GameDefine : MonoBehaviour
         new Color(0, 0, 0),
     };
     //旗帜背景颜色
-    public static Color[] Img_CompayInfo =
+    public static Color[] Img_CompanyInfo =
     {
         new Color(1, 1, 1),
         new Color(1, 1, 0)
     };
     //旗帜文字颜色
-    public static Color[] Img_CompayInfoTxt =
+    public static Color[] Img_CompanyInfoTxt =
     {
         new Color(1, 1, 1),
         new Color(0, 1, 0)

@@ -676,7 +676,7 @@ public class GameLogic : MonoBehaviour
                 if (IsBoughtCompany(c))
                 {
                     long bonus = GameData.World.CompanyBonus[c] + (long)(int)(GameData.World.CompanyPrice[c] * GameDefine.CompanyBonusFactor);
-                    GameData.World.CompanyBonus[c] = (int)Math.Min(GameDefine.MaxCompanyBonuse, bonus);
+                    GameData.World.CompanyBonus[c] = (int)Math.Min(GameDefine.MaxCompanyBonus, bonus);
                 }
             }
             RefreshCompany();

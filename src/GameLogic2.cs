@@ -578,7 +578,7 @@ public class GameLogic2 : MonoBehaviour
     /// <summary>
     /// 种族关系变化
     /// </summary>
-    public void RaceRelationshipChange(int[] temprelation)
+    public void RaceRelationshipChange(int[] oldRelationship)
     {
         foreach (Transform f in GameUI.Find("mainUI/scroll/grid"))
         {
@@ -586,7 +586,7 @@ public class GameLogic2 : MonoBehaviour
             int race = GameData.World.OtherRaceID[id];
             // Compares the current value with the previous one passed in; the code handles a
             // change of one step only, adding or removing a single marker.
-            if (GameData.Player.RaceRelationship[race] > temprelation[race])
+            if (GameData.Player.RaceRelationship[race] > oldRelationship[race])
             {
                 Transform tmp = Instantiate(f.Find("relation/grid/child"));
                 tmp.SetParent(f.Find("relation/grid"), false);
@@ -596,7 +596,7 @@ public class GameLogic2 : MonoBehaviour
                 tmp.name = "child" + (GameData.Player.RaceRelationship[race]).ToString();
                 tmp.GetComponent<Animator>().SetTrigger("add");
             }
-            else if (GameData.Player.RaceRelationship[race] < temprelation[race])
+            else if (GameData.Player.RaceRelationship[race] < oldRelationship[race])
             {
                 // The old value's marker goes (the new value plus one): a drop to 2 removes child3.
                 string name = (GameData.Player.RaceRelationship[race] + 1).ToString();

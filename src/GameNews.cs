@@ -170,15 +170,15 @@ public class GameNews : MonoBehaviour
             {
                 // One roll picks the visit result: below mark 1 earns money, from mark 1 to below
                 // mark 2 earns gems, and the rest costs money.
-                float isVisit = Random.Range(0, GameDefine.VisitEvent_ResultProb[0]);
+                float roll = Random.Range(0, GameDefine.VisitEvent_ResultProb[0]);
                 string res = "";
-                if (isVisit >= 0 && isVisit < GameDefine.VisitEvent_ResultProb[1])
+                if (roll >= 0 && roll < GameDefine.VisitEvent_ResultProb[1])
                 {
                     int tempMoney = (int)(GameData.News.Effect[newsId] * GameData.GetMoneyScale() * GameDefine.StartGemExchangeMoney * GameDefine.VisitEventAwardmoneyFactor);
                     GameData.SetMoney(tempMoney);
                     res = string.Format(LanguageBase.GetString(484), tempMoney);
                 }
-                else if (isVisit >= GameDefine.VisitEvent_ResultProb[1] && isVisit < GameDefine.VisitEvent_ResultProb[2])
+                else if (roll >= GameDefine.VisitEvent_ResultProb[1] && roll < GameDefine.VisitEvent_ResultProb[2])
                 {
                     GameData.SetGem(GameData.News.Effect[newsId]);
                     res = string.Format(LanguageBase.GetString(485), GameData.News.Effect[newsId]);
@@ -194,13 +194,13 @@ public class GameNews : MonoBehaviour
             }
             else if (GameData.News.EffectType[newsId] == 4)
             {
-                float money = GameData.News.Effect[newsId];
+                float share = GameData.News.Effect[newsId];
 
-                var tempMoney = (long)(money / 100.0f * GameDefine.BuyShareEventFactor * GameData.Player.LastYearMoney);
+                var tempMoney = (long)(share / 100.0f * GameDefine.BuyShareEventFactor * GameData.Player.LastYearMoney);
                 // The share percent is taken off the current share before the payout is added.
-                GameData.Player.CurShare -= money;
+                GameData.Player.CurShare -= share;
                 GameData.SetMoney_L(tempMoney);
-                GameLogic.SystemTip(string.Format(LanguageBase.GetString(487), (int)money, tempMoney));
+                GameLogic.SystemTip(string.Format(LanguageBase.GetString(487), (int)share, tempMoney));
             }
             else if (GameData.News.EffectType[newsId] == 5)
             {

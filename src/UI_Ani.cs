@@ -20,12 +20,12 @@ public class UI_Ani : MonoBehaviour {
             if (getchild.gameObject.activeSelf && getchild.GetComponent<Ani_GetMoney>()) {
                 // Each active gain popup adds at most 0.5 s of its remaining time, so the new one
                 // waits behind them, e.g. two with 2.0 s and 0.3 s left give a 0.8 s delay.
-                float yishengyu = getchild.GetComponent<Ani_GetMoney>().lefttime;
-                if (yishengyu > 0.5f)
+                float leftTime = getchild.GetComponent<Ani_GetMoney>().lefttime;
+                if (leftTime > 0.5f)
                 {
-                    yishengyu = 0.5f;
+                    leftTime = 0.5f;
                 }
-                stayTime = stayTime + yishengyu;
+                stayTime = stayTime + leftTime;
             }
         }
         // Guards against negative lefttime values pulling the total below zero.
@@ -64,12 +64,12 @@ public class UI_Ani : MonoBehaviour {
         {
             if (getchild.gameObject.activeSelf && getchild.GetComponent<Ani_GetMoney>())
             {
-                float yishengyu = getchild.GetComponent<Ani_GetMoney>().lefttime;
-                if (yishengyu > 0.5f)
+                float leftTime = getchild.GetComponent<Ani_GetMoney>().lefttime;
+                if (leftTime > 0.5f)
                 {
-                    yishengyu = 0.5f;
+                    leftTime = 0.5f;
                 }
-                stayTime = stayTime + yishengyu;
+                stayTime = stayTime + leftTime;
             }
         }
         if (stayTime < 0)

@@ -156,19 +156,19 @@ public class UI_Company : MonoBehaviour {
 
 
             //显示头像
-            int triID = GameData.World.CompanyRobotId[curCompany];
+            int botId = GameData.World.CompanyRobotId[curCompany];
 
-            Texture2D tex = (Texture2D)(Resources.Load(GameConfig.Npc.iconPath[GameData.Npc.PrefabId[triID]]));
+            Texture2D tex = (Texture2D)(Resources.Load(GameConfig.Npc.iconPath[GameData.Npc.PrefabId[botId]]));
             Sprite tempicon = Sprite.Create(tex, new Rect(new Vector2(0, 0), new Vector2(tex.width, tex.height)), new Vector2(0.5f, 0.5f));
             robot.Find("haverobot/icon").GetComponent<Image>().sprite = tempicon;
 
 
-            robot.Find("haverobot/name").GetComponent<Text>().text = GameData.Npc.Name[triID];
+            robot.Find("haverobot/name").GetComponent<Text>().text = GameData.Npc.Name[botId];
 
             int state = GameData.World.CompanyRobotState[curCompany];
             //等级,空职位/公司工作                     只有当升入高层时不显示枚举，其他时候都显示枚举
 
-            robot.Find("haverobot/tip").GetComponent<Text>().text = GetRobotTip(triID);
+            robot.Find("haverobot/tip").GetComponent<Text>().text = GetRobotTip(botId);
 
             //显示功能按钮
             //0，-1空职位 1提升贡献值 2潜规则 3已进入高层 4潜公司高层 5已破解秘技
@@ -314,7 +314,7 @@ public class UI_Company : MonoBehaviour {
 
     private int GetRobotGetSharesCondition()
     {
-        int htmlValue =GameDefine.RobotGetSharesCondition[0];
+        int condition =GameDefine.RobotGetSharesCondition[0];
         // While the agent is in state 1, the first threshold is always used. Otherwise the
         // threshold indexed by the shares-count is used, and once the count runs past the table
         // the value falls back to the first entry.
@@ -325,21 +325,21 @@ public class UI_Company : MonoBehaviour {
             }
             else
             {
-                htmlValue = GameDefine.RobotGetSharesCondition[GameData.World.CompanyRobotGetSharesCount[curCompany]];
+                condition = GameDefine.RobotGetSharesCondition[GameData.World.CompanyRobotGetSharesCount[curCompany]];
             }
         }
-        return htmlValue;
+        return condition;
     }
 
     public void IntoLeader(GameObject btnobj)
     {
-        int triID = btnobj.GetComponent<OptionData>().ID;
+        int botId = btnobj.GetComponent<OptionData>().ID;
 
         // The agent must reach the share threshold. The last index of UpgradeNeedExp is passed as
         // the level bound.
-        if (!GameData.IsNpcTalentLvEnough(triID, GetRobotGetSharesCondition(), GameConfig.Work.UpgradeNeedExp.Length - 1))
+        if (!GameData.IsNpcTalentLvEnough(botId, GetRobotGetSharesCondition(), GameConfig.Work.UpgradeNeedExp.Length - 1))
         {
-            GameLogic.SystemMsg(string.Format(LanguageBase.GetString(286), GameData.Npc.Name[triID]));
+            GameLogic.SystemMsg(string.Format(LanguageBase.GetString(286), GameData.Npc.Name[botId]));
         }
         else
         {
@@ -537,17 +537,17 @@ public class UI_Company : MonoBehaviour {
 
     private bool CheckCondition()
     {
-        long prepare_exp = GameData.Player.Money;
-        long need_exp = (long)(GameData.World.CompanyPrice[curCompany] * GameDefine.BuyCompanyConditionFactor);
+        long have_money = GameData.Player.Money;
+        long need_money = (long)(GameData.World.CompanyPrice[curCompany] * GameDefine.BuyCompanyConditionFactor);
 
         if (GameData.World.CompanyRobotState[curCompany] == 3)
         {
             // An agent in leadership (state 3) adds price times IntoCompanyLeaderEffect to the
             // player's money before it is compared with the required amount.
-            prepare_exp += (long)(GameData.World.CompanyPrice[curCompany] * GameDefine.IntoCompanyLeaderEffect);
+            have_money += (long)(GameData.World.CompanyPrice[curCompany] * GameDefine.IntoCompanyLeaderEffect);
         }
 
-        if (need_exp <= prepare_exp)
+        if (need_money <= have_money)
         {
             return true;
         }
@@ -562,7 +562,7 @@ public class UI_Company : MonoBehaviour {
     {
         robotlist.gameObject.SetActive(true);
 
-        int checkout = 0;
+        int count = 0;
         List<int> ids = new List<int>();
 
         //筛出最终符合条件的30个人才
@@ -575,11 +575,11 @@ public class UI_Company : MonoBehaviour {
             if ((GameData.Npc.State[npcid] == 2) && (GameData.Npc.CompanyId[npcid] == -1) && (GameData.Npc.Ability[npcid] >= GameDefine.InterviewCondition))
             {
                 ids.Add(npcid);
-                checkout++;
+                count++;
 
                 // At most 30 candidates are listed, taken in GameData.Npcs order. Only idle NPCs
                 // (state 2, no company) with enough ability are included.
-                if (checkout >= 30)
+                if (count >= 30)
                 {
                     break;
                 }

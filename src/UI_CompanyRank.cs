@@ -37,7 +37,7 @@ public class UI_CompanyRank : MonoBehaviour
         rank.Add(-1);
         long compareVal = 0;
         bool inserted = false;
-        for (int alarmId = 0; alarmId < GameData.World.CompanyPrice.Count; alarmId++)
+        for (int companyId = 0; companyId < GameData.World.CompanyPrice.Count; companyId++)
         {
             // Each company is inserted before the first entry it strictly beats; ties go after, so
             // the earlier id or the player stays ahead.
@@ -53,16 +53,16 @@ public class UI_CompanyRank : MonoBehaviour
                     compareVal = GameData.World.CompanyPrice[rank[index]];
                 }
                 // Example: player money 500, prices [800, 300] gives rank [0, -1, 1].
-                if (GameData.World.CompanyPrice[alarmId] > compareVal)
+                if (GameData.World.CompanyPrice[companyId] > compareVal)
                 {
-                    rank.Insert(index, alarmId);
+                    rank.Insert(index, companyId);
                     inserted = true;
                     break;
                 }
             }
             if (!inserted)
             {
-                rank.Add(alarmId);
+                rank.Add(companyId);
             }
         }
         // Only the first CompanyRankNum entries get a row; later ones are ranked but not shown.
@@ -78,8 +78,8 @@ public class UI_CompanyRank : MonoBehaviour
                 int id = rank[i];
                 if (id == -1)
                 {
-                    Texture2D textrue = (Texture2D)Resources.Load(GameDefine.MyCompanyIconPath);
-                    Sprite spr = Sprite.Create(textrue, new Rect(new Vector2(0, 0), new Vector2(textrue.width, textrue.height)), new Vector2(0.5f, 0.5f));
+                    Texture2D texture = (Texture2D)Resources.Load(GameDefine.MyCompanyIconPath);
+                    Sprite spr = Sprite.Create(texture, new Rect(new Vector2(0, 0), new Vector2(texture.width, texture.height)), new Vector2(0.5f, 0.5f));
                     child.Find("icon").GetComponent<Image>().sprite = spr;
                     child.Find("icon").GetComponent<Image>().color = GameDefine.MyCompanyIconColor;
                     child.Find("name").GetComponent<Text>().text = GameData.Player.Name;
@@ -89,8 +89,8 @@ public class UI_CompanyRank : MonoBehaviour
                 }
                 else
                 {
-                    Texture2D textrue = (Texture2D)Resources.Load(GameConfig.Company.iconPath[id]);
-                    Sprite spr = Sprite.Create(textrue, new Rect(new Vector2(0, 0), new Vector2(textrue.width, textrue.height)), new Vector2(0.5f, 0.5f));
+                    Texture2D texture = (Texture2D)Resources.Load(GameConfig.Company.iconPath[id]);
+                    Sprite spr = Sprite.Create(texture, new Rect(new Vector2(0, 0), new Vector2(texture.width, texture.height)), new Vector2(0.5f, 0.5f));
                     child.Find("icon").GetComponent<Image>().sprite = spr;
                     child.Find("icon").GetComponent<Image>().color = new Color(GameConfig.Company.Color_R[id] / 255f, GameConfig.Company.Color_G[id] / 255f, GameConfig.Company.Color_B[id] / 255f);
                     child.Find("name").GetComponent<Text>().text = GameData.GetCompanyName(id);

@@ -64,8 +64,8 @@ public class UI_Earn : MonoBehaviour
                 child.Find("lock").gameObject.SetActive(true);
             }
 
-            Texture2D textrue = (Texture2D)Resources.Load(GameConfig.Earn.iconPath[i]);
-            Sprite spr = Sprite.Create(textrue, new Rect(new Vector2(0, 0), new Vector2(textrue.width, textrue.height)), new Vector2(0.5f, 0.5f));
+            Texture2D texture = (Texture2D)Resources.Load(GameConfig.Earn.iconPath[i]);
+            Sprite spr = Sprite.Create(texture, new Rect(new Vector2(0, 0), new Vector2(texture.width, texture.height)), new Vector2(0.5f, 0.5f));
             child.Find("icon").GetComponent<Image>().sprite = spr;
             child.Find("info").GetComponent<Text>().text = LanguageBase.GetString(GameConfig.Earn.InfoId[i]);
             child.Find("cost/num").GetComponent<Text>().text = GameConfig.Earn.Cost[i].ToString();

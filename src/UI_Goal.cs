@@ -62,8 +62,8 @@ public class UI_Goal : MonoBehaviour
                 child.Find("Slider").GetComponent<Slider>().value = progress;
                 child.Find("progress").GetComponent<Text>().text = (progress * 100).ToString("f2") + "%";
                 child.Find("name").GetComponent<Text>().text = LanguageBase.GetString(GameConfig.Goal.TypeNameId[type]);
-                Texture2D textrue = (Texture2D)Resources.Load(GameConfig.Goal.TypeIconPath[type]);
-                Sprite spr = Sprite.Create(textrue, new Rect(new Vector2(0, 0), new Vector2(textrue.width, textrue.height)), new Vector2(0.5f, 0.5f));
+                Texture2D texture = (Texture2D)Resources.Load(GameConfig.Goal.TypeIconPath[type]);
+                Sprite spr = Sprite.Create(texture, new Rect(new Vector2(0, 0), new Vector2(texture.width, texture.height)), new Vector2(0.5f, 0.5f));
                 child.Find("icon").GetComponent<Image>().sprite = spr;
                 // The red tip shows when a goal of this type has state 1, meaning ready to claim,
                 // excluding the two NeedRepair goals.
@@ -135,8 +135,8 @@ public class UI_Goal : MonoBehaviour
                     float progress = GameLogic.GetOneGoalProgress(i);
                     child.Find("processing/progress/Slider").GetComponent<Slider>().value = progress;
                     child.Find("processing/progress/txt").GetComponent<Text>().text = (progress * 100).ToString("f2") + "%";
-                    Texture2D textrue = (Texture2D)Resources.Load(GameDefine.AwardIconPath[GameConfig.Goal.AwardType[i]]);
-                    Sprite spr = Sprite.Create(textrue, new Rect(new Vector2(0, 0), new Vector2(textrue.width, textrue.height)), new Vector2(0.5f, 0.5f));
+                    Texture2D texture = (Texture2D)Resources.Load(GameDefine.AwardIconPath[GameConfig.Goal.AwardType[i]]);
+                    Sprite spr = Sprite.Create(texture, new Rect(new Vector2(0, 0), new Vector2(texture.width, texture.height)), new Vector2(0.5f, 0.5f));
                     child.Find("processing/award/icon").GetComponent<Image>().sprite = spr;
                     child.Find("processing/award/num").GetComponent<Text>().text = GameConfig.Goal.Award[i].ToString();
                     if (GameData.Player.Goal[i] == 1)
@@ -149,8 +149,8 @@ public class UI_Goal : MonoBehaviour
                     }
                 }
                 child.Find("name").GetComponent<Text>().text = LanguageBase.GetString(GameConfig.Goal.InfoId[i]);
-                Texture2D textrue2 = (Texture2D)Resources.Load(GameConfig.Goal.iconPath[i]);
-                Sprite spr2 = Sprite.Create(textrue2, new Rect(new Vector2(0, 0), new Vector2(textrue2.width, textrue2.height)), new Vector2(0.5f, 0.5f));
+                Texture2D texture2 = (Texture2D)Resources.Load(GameConfig.Goal.iconPath[i]);
+                Sprite spr2 = Sprite.Create(texture2, new Rect(new Vector2(0, 0), new Vector2(texture2.width, texture2.height)), new Vector2(0.5f, 0.5f));
                 child.Find("icon").GetComponent<Image>().sprite = spr2;
                 child.gameObject.SetActive(true);
             }
