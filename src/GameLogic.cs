@@ -353,7 +353,7 @@ public class GameLogic : MonoBehaviour
     /// </summary>
     private static void SpawnNpc(int id)
     {
-        GameObject npc = (GameObject)Instantiate(Resources.Load<GameObject>(GameConfig.Npc.prefabPath[GameData.Npc.PrefabId[id]]));
+        GameObject npc = Instantiate(Resources.Load<GameObject>(GameConfig.Npc.prefabPath[GameData.Npc.PrefabId[id]]));
         npc.transform.SetParent(Npc, false);
         npc.GetComponent<OptionData>().ID = id;
         npc.GetComponent<Touch2D>().index = 1000 + id;

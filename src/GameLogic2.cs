@@ -331,7 +331,7 @@ public class GameLogic2 : MonoBehaviour
         }
         if (adOk)
         {
-            UnityEngine.GameObject.Find("BUAd").GetComponent<Example>().ShowRewardAd();
+            GameObject.Find("BUAd").GetComponent<Example>().ShowRewardAd();
         }
     }
     public static void ViewAdSuccess()

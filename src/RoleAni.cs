@@ -208,11 +208,8 @@ public class RoleAni : MonoBehaviour
         if (CanDoAction() == false)
             return;
 
-        float xleft;
-        float xright;
-
-        xleft = leftX;
-        xright = rightX;
+        float xleft = leftX;
+        float xright = rightX;
 
         // Walks toward the other half of the range: left of 0 the target lies between 0 and
         // rightX, otherwise between leftX and 0.

@@ -752,7 +752,7 @@ public class UI_Company : MonoBehaviour {
         OtherCamera.gameObject.SetActive(true);
         UICamera.gameObject.SetActive(false);
 
-        GameObject child = Instantiate(Resources.Load<GameObject>(GameConfig.Npc.prefabPath[GameData.Npc.PrefabId[curInterviewNpcId]])) as GameObject;
+        GameObject child = Instantiate(Resources.Load<GameObject>(GameConfig.Npc.prefabPath[GameData.Npc.PrefabId[curInterviewNpcId]]));
         child.transform.position = new Vector3(GameDefine.SmallSceneX, GameDefine.SmallSceneY, 0);
         child.transform.SetParent(SmallScene.Find("Npc"), false);
         child.GetComponent<OptionData>().ID = curInterviewNpcId;

@@ -122,7 +122,7 @@ public class UI_Earn : MonoBehaviour
     {
         OtherCamera.gameObject.SetActive(true);
         UICamera.gameObject.SetActive(false);
-        GameObject npc = (GameObject)Instantiate(Resources.Load<GameObject>(GameConfig.Npc.prefabPath[GameData.Npc.PrefabId[curNpcId]]));
+        GameObject npc = Instantiate(Resources.Load<GameObject>(GameConfig.Npc.prefabPath[GameData.Npc.PrefabId[curNpcId]]));
         npc.transform.position = new Vector3(GameDefine.SmallSceneX, GameDefine.SmallSceneY, 0f);
         npc.transform.SetParent(SmallScene.Find("Npc"), false);
         npc.GetComponent<OptionData>().ID = curNpcId;

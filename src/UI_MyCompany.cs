@@ -93,7 +93,7 @@ public class UI_MyCompany:MonoBehaviour
 	/// </summary>
 	private long GetBuyCost()
 	{
-		return (long)(GameData.Player.LastYearMoney*(long)GetCanBuyProgress()/100*(int)GameDefine.ReBuyShareEventFactor);
+		return GameData.Player.LastYearMoney*(long)GetCanBuyProgress()/100*(int)GameDefine.ReBuyShareEventFactor;
 	}
 	/// <summary>
 	/// Buys a fixed step, or only what is left up to CompanyProgress when that is smaller.

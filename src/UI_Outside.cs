@@ -180,7 +180,6 @@ public class UI_Outside : MonoBehaviour {
 	/// "portrait (3)".
 	/// </summary>
 	private void UpdateWorkPlace(int npcId){
-		int type=GameData.Npc.WorkId [npcId];
 		int index = GameData.Npc.WorkPlaceId [npcId];
 
 		Transform childImg = world.Find ("portrait " + string.Format ("({0})", index));
