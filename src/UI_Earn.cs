@@ -21,7 +21,7 @@ public class UI_Earn : MonoBehaviour
 
     public void OpenWindow(GameObject lab)
     {
-        GuideTip.CloseGuideTip(5);
+        GuideTip.CloseGuideTip(GameDefine.GuideIndex_01);
         // The clicked lab's ID maps to the worker, not to the worker id itself.
         curNpcId = GameData.Lab.NpcId[lab.GetComponent<OptionData>().ID];
         LoadData();

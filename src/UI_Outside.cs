@@ -43,7 +43,7 @@ public class UI_Outside : MonoBehaviour {
         UICamera.gameObject.GetComponent<BlurScript>().enabled = false;
     }
 	public void CloseWindow(){
-        GuideTip.CloseGuideTip(13);
+        GuideTip.CloseGuideTip(GameDefine.GuideIndex_03);
 
         Game.GetComponent<GameLogic> ().ChangeSceneEffect (GameDefine.ChangeSceneTime2);
 		// Hiding and clearing the rows wait for the transition as well, mirroring OpenWindow.
